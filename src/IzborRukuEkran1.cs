@@ -54,7 +54,8 @@ public class IzborRukuEkran1 : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Checks "klik1", but taps in this class write "klik", so this key is never set here.
+	/// Pulses the right arrow 2.5 s after start, only while "klik1" has never been written. Any touch
+	/// that hits a collider writes it.
 	/// </summary>
 	IEnumerator Strelica()
 	{
@@ -153,7 +154,7 @@ public class IzborRukuEkran1 : MonoBehaviour {
 						pritiso = hit.collider.name.ToString();
 						if(pritiso!=string.Empty)
 						{	
-							PlayerPrefs.SetString("klik","sads");
+							PlayerPrefs.SetString("klik1","sads");
 							AnimateButton(GameObject.Find(pritiso),1);
 							// Only a press on a name containing "Dugmme" is remembered, and the
 							// release must land on the same collider name.

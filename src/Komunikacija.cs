@@ -485,8 +485,8 @@ public  class Komunikacija : MonoBehaviour {
     public void TurnOnSound(string arg)
     {
 
-        // Volume comes back only if music is on. With music off it stays at 0, even for effects.
-        if (PlayerPrefs.GetString("muzika") == "ukljucena")
+        // Volume comes back if music or sound is on.
+        if (PlayerPrefs.GetString("muzika") == "ukljucena" || PlayerPrefs.GetString("zvuk") == "ukljucena")
         {
 
             AudioListener.volume = 1;

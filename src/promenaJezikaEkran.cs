@@ -181,10 +181,9 @@ public class promenaJezikaEkran : MonoBehaviour
 					PlayerPrefs.SetString("jezik","Poljski");
 				}
 				
-				// This runs for every name, including X and Back. pomJezik keeps its last value (0
-				// if nothing was picked yet), so the saved index is rewritten and the texts are
-				// refreshed anyway.
-				PlayerPrefs.SetInt("pomIndeksJezik",pomJezik);
+				// The index is saved only for a language button; X and Back leave the saved one as
+				// it is. The texts are refreshed either way.
+				if(zaJezike==true) PlayerPrefs.SetInt("pomIndeksJezik",pomJezik);
 				ZastaveHolder.GetComponent<zastaveHolder>().PodesiZastave(pomJezik);
 				PodesiJezik.PromeniJezikeSve();
 				if(zaJezike==true)

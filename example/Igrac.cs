@@ -142,6 +142,7 @@ public class Igrac
 		Frejm();
 		Input.PostaviUlaz(tacke.Select((t, i) => new Touch(i, t, TouchPhase.Ended)).ToArray());
 		Frejm();
+		Frejm();
 	}
 
 	/// <summary>
@@ -208,10 +209,26 @@ public class Igrac
 		return sb.ToString();
 	}
 
+	/// <summary>
+	/// Inside some camera's view, give or take a unit: hands scrolled off the carousel are left out.
+	/// </summary>
+	static bool Vidljiv(Vector3 polozaj)
+	{
+		foreach (GameObject g in Domacin.AktivniObjekti())
+		{
+			Camera c = g.GetComponent<Camera>();
+			if (c != null && Math.Abs(polozaj.x - c.transform.position.x) <= c.orthographicSize * Screen.width / Screen.height + 1)
+			{
+				return true;
+			}
+		}
+		return false;
+	}
+
 	static void Opisi(Transform t, int dubina, StringBuilder sb)
 	{
 		AudioSource zvuk = t.GetComponent<AudioSource>();
-		if (!t.gameObject.activeSelf || (zvuk != null && !zvuk.isPlaying))
+		if (!t.gameObject.activeSelf || (zvuk != null && !zvuk.isPlaying) || !Vidljiv(t.position))
 		{
 			return;
 		}

@@ -30,13 +30,6 @@ namespace ArabicSupport
 				Add(letter, form, count);
 				form = (char)(form + count);
 			}
-			// A few Persian letters (Presentation Forms-A).
-			Add('\u067E', '\uFB56', 4);	// peh
-			Add('\u0686', '\uFB7A', 4);	// tcheh
-			Add('\u0698', '\uFB8A', 2);	// jeh
-			Add('\u06A9', '\uFB8E', 4);	// keheh
-			Add('\u06AF', '\uFB92', 4);	// gaf
-			Add('\u06CC', '\uFBFC', 4);	// farsi yeh
 		}
 
 		private static void Add(char letter, char form, int count)
@@ -227,12 +220,22 @@ namespace ArabicSupport
 					{
 						i++;
 					}
-					char[] chars = new char[i - start];
-					for (int k = 0; k < chars.Length; k++)
+					// Each letter is reversed together with the harakat after it, so a mark still
+					// follows its letter.
+					List<string> clusters = new List<string>();
+					for (int k = start; k < i; k++)
 					{
-						chars[k] = Mirror(s[i - 1 - k]);
+						if (IsMark(s[k]) && clusters.Count > 0)
+						{
+							clusters[clusters.Count - 1] += s[k];
+						}
+						else
+						{
+							clusters.Add(Mirror(s[k]).ToString());
+						}
 					}
-					runs.Add(new string(chars));
+					clusters.Reverse();
+					runs.Add(string.Concat(clusters));
 				}
 			}
 			runs.Reverse();

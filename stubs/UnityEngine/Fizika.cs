@@ -18,7 +18,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public float distance;
 
 		public Transform transform
 		{
@@ -63,7 +62,6 @@ namespace UnityEngine
 				{
 					najblizi = d;
 					hitInfo.collider = k;
-					hitInfo.distance = d;
 				}
 			}
 			return hitInfo.collider != null;
@@ -110,7 +108,6 @@ namespace UnityEngine
 	/// </summary>
 	public class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 5;
 
 		public static Camera main

@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): vectors, rotations, rectangles, rays and random
 // numbers, with only the members that the project's scripts call.
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
@@ -30,10 +29,6 @@ namespace UnityEngine
 			this.x = x;
 			this.y = y;
 			this.z = z;
-		}
-
-		public Vector3(float x, float y) : this(x, y, 0)
-		{
 		}
 
 		public static Vector3 forward
@@ -75,11 +70,6 @@ namespace UnityEngine
 				return target;
 			}
 			return current + razlika * (maxDistanceDelta / duzina);
-		}
-
-		public override string ToString()
-		{
-			return string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2}, {2:F2})", x, y, z);
 		}
 	}
 
@@ -145,7 +135,7 @@ namespace UnityEngine
 
 		public static float Range(float min, float max)
 		{
-			return min + (float)Domacin.slucajni.NextDouble() * (max - min);
+			return min + (float)(Domacin.slucajni.Next(0, 1000001) / 1000000.0) * (max - min);
 		}
 
 		public static Vector3 insideUnitSphere

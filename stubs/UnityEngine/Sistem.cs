@@ -143,11 +143,6 @@ namespace UnityEngine
 			tekst = text;
 		}
 
-		public string text
-		{
-			get { return tekst; }
-		}
-
 		public override string ToString()
 		{
 			return tekst;

@@ -303,10 +303,15 @@ public static class Scene
 		ruke.DugmeDole = N("DugmeDole", igra.transform, 0, -4, 1);
 		Klipovi(ruke.DugmeDole, "DugmeDoleNazad");
 		ruke.DugmeDole.AddComponent<ZalepiDole>().GlavnaKameran = kamera;
+		// As kontrolaRuku.PodesavanjeDugmica shows them: 0, 1, 2, 6 on the lower button, the rest on
+		// the upper; 2, 5, 6, 7 ask to slap, the others to dodge.
 		ruke.dugmiciGoreDole = new GameObject[8];
 		for (int i = 0; i < 8; i++)
 		{
-			ruke.dugmiciGoreDole[i] = N("DugmicGoreDole" + i, (i % 2 == 0 ? ruke.DugmeDole : ruke.DugmeGore).transform, 0, 0, -0.1f);
+			ruke.dugmiciGoreDole[i] = N("DugmicGoreDole" + i, (i <= 2 || i == 6 ? ruke.DugmeDole : ruke.DugmeGore).transform, 0, 0, -0.1f);
+		}
+		foreach (int i in new int[] { 2, 5, 0, 1, 6, 7, 3, 4 })
+		{
 			natpisi.Add(ruke.dugmiciGoreDole[i].transform);
 		}
 		ruke.negPoenGore = Poeni("NegPoenGore", igra.transform, 1);
@@ -336,13 +341,17 @@ public static class Scene
 		}
 		brojGore.gameObject.AddComponent<BrojPobeda>();
 		brojDole.gameObject.AddComponent<BrojPobeda>();
+		ruke.KrajPobednikDole = Kraj("KrajPobednikDole", igra.transform, true, kamera);
+		ruke.KrajPobednikGore = Kraj("KrajPobednikGore", igra.transform, false, kamera);
+		// Built after the end screens, so their Escape sees the popup still open in the frame it
+		// closes.
 		GameObject nemaNet = Neaktivan("NemaNetEkran", igra.transform, 0, 0, 0);
 		Pozadina("NemaNetPozadina", nemaNet.transform, -4);
 		D("Ok", nemaNet.transform, -1, -1, -4.5f);
 		D("Settings", nemaNet.transform, 1, -1, -4.5f);
 		nemaNet.AddComponent<NoInternet>();
-		ruke.KrajPobednikDole = Kraj("KrajPobednikDole", igra.transform, true, nemaNet, kamera);
-		ruke.KrajPobednikGore = Kraj("KrajPobednikGore", igra.transform, false, nemaNet, kamera);
+		ruke.KrajPobednikDole.GetComponent<krajEkran>().NemaNetEkran = nemaNet;
+		ruke.KrajPobednikGore.GetComponent<krajEkran>().NemaNetEkran = nemaNet;
 
 		GameObject pauzaEkran = Neaktivan("PauzaEkran", ekrani.transform, 0, 0, 0);
 		pauseEkran pause = pauzaEkran.AddComponent<pauseEkran>();
@@ -475,7 +484,7 @@ public static class Scene
 	/// An end screen; the upper winner's is turned for the upper player and names its two main
 	/// buttons with a 1.
 	/// </summary>
-	static GameObject Kraj(string ime, Transform roditelj, bool ekranDole, GameObject nemaNet, Camera kamera)
+	static GameObject Kraj(string ime, Transform roditelj, bool ekranDole, Camera kamera)
 	{
 		GameObject kraj = Neaktivan(ime, roditelj, 0, 0, 0);
 		float znak = ekranDole ? -1 : 1;
@@ -488,7 +497,6 @@ public static class Scene
 		Transform instagram = D("ShareInstagramDugme", kraj.transform, 0, 3 * znak, -2.5f, 0.8f, 0.8f).transform;
 		Transform podrazumevano = D("ShareDefaultDugme", kraj.transform, 0, 3 * znak, -2.5f, 0.8f, 0.8f).transform;
 		krajEkran k = kraj.AddComponent<krajEkran>();
-		k.NemaNetEkran = nemaNet;
 		k.dugmiciDole = new Transform[] { face, twitter, instagram, podrazumevano };
 		k.dugmiciGore = new Transform[] { instagram, twitter, face, podrazumevano };
 		k.HudCamera = kamera;

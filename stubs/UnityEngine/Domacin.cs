@@ -111,7 +111,6 @@ namespace UnityEngine
 		public static void Frejm()
 		{
 			frejm++;
-			Time.unscaledDeltaTime = Korak;
 			Time.deltaTime = Korak * Time.timeScale;
 			vreme += Time.deltaTime;
 			realnoVreme += Korak;

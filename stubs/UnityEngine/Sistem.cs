@@ -11,7 +11,6 @@ namespace UnityEngine
 	{
 		public static float timeScale = 1;
 		public static float deltaTime;
-		public static float unscaledDeltaTime;
 
 		/// <summary>
 		/// Scaled game time; waits and Invokes run on it.

@@ -27,15 +27,10 @@ namespace ArabicSupport
 			{
 				char letter = (char)(i < 26 ? 0x0621 + i : 0x0641 + i - 26);
 				int count = counts[i] - '0';
-				Add(letter, form, count);
+				isolated[letter] = form;
+				formCount[letter] = count;
 				form = (char)(form + count);
 			}
-		}
-
-		private static void Add(char letter, char form, int count)
-		{
-			isolated[letter] = form;
-			formCount[letter] = count;
 		}
 
 		public static string Fix(string str)

@@ -64,8 +64,9 @@ public class PocetniEkran : MonoBehaviour {
 
 	void Update () {
 
-		// Escape is ignored while an extra screen (quit or rate) is open, so back does not stack a
-		// second quit screen over it.
+		// Escape and taps are ignored while an extra screen (quit, rate, settings and the screens
+		// opened from it) is open, so back does not stack a second quit screen over it and a tap on
+		// that screen's button does not also reach the menu below.
 		if(Input.GetKeyUp(KeyCode.Escape) && kontrolerEkrana.aktivnidodatniEkrani == false)
 		{
 
@@ -87,7 +88,7 @@ public class PocetniEkran : MonoBehaviour {
 
 		}
 
-		if(Input.GetMouseButtonDown(0))
+		if(Input.GetMouseButtonDown(0) && kontrolerEkrana.aktivnidodatniEkrani == false)
 		{
 		
 			rez = RaycastFunct (Input.mousePosition);
@@ -101,7 +102,7 @@ public class PocetniEkran : MonoBehaviour {
 
 		}
 
-		if(Input.GetMouseButtonUp(0) && (rez != string.Empty))
+		if(Input.GetMouseButtonUp(0) && (rez != string.Empty) && kontrolerEkrana.aktivnidodatniEkrani == false)
 		{
 		
 			string rezz = RaycastFunct (Input.mousePosition);

@@ -247,7 +247,7 @@ public class Tutorijal : MonoBehaviour {
 		
 		rukaDole.GetComponent<Animation>().Play("DR_Napad");
 		shake.SetActive(true);
-		holderZvuci.PustiLoop(4);
+		holderZvuci.PustiZvuk(4);
 		
 		yield return new WaitForSeconds(1f);
 		
@@ -268,7 +268,7 @@ public class Tutorijal : MonoBehaviour {
 		
 		rukaDole.GetComponent<Animation>().Play("DR_Napad");
 		shake.SetActive(true);
-		holderZvuci.PustiLoop(4);
+		holderZvuci.PustiZvuk(4);
 
 		// The counter is set to 1 directly to show the bottom player's first win.
 		int broj = 1;

@@ -138,8 +138,7 @@ public class PocetakIMeniTest
 			Assert.True(Igra.Vidi("MusicUkljuceno") && Muzika());
 			igra.Pozivi();
 			igra.Radi("tap PrivacyDugme", "wait 0.5", "tap MoreGamesDugme", "wait 0.5");
-			// Distinct: the menu left active under settings answers the shared MoreGamesDugme too.
-			Assert.Equal(new[] { "RazneFunkcije1(PrivacyLink)", "RazneFunkcije1(MoreGames)" }, igra.Pozivi().Distinct());
+			Assert.Equal(new[] { "RazneFunkcije1(PrivacyLink)", "RazneFunkcije1(MoreGames)" }, igra.Pozivi());
 			igra.Radi("tap ChangeLanguageDugme", "wait 0.5");
 			Assert.True(Igra.Vidi("PromenaJezikaEkran") && !Igra.Vidi("SettingsEkran"));
 			igra.Radi("tap BackDugme", "wait 0.5", "tap ShareContactDugme", "wait 0.5");

@@ -18,7 +18,8 @@ public class TutorijalTest
 	{
 		using (Igra igra = new Igra())
 		{
-			igra.DoMenija().Radi("tap HowToPlayDugme", "wait 0.5");
+			// Music off, sound on: the demo's hit follows the sound switch.
+			igra.DoMenija().Radi("tap SettingsDugme", "wait 0.5", "tap MusicDugme", "wait 0.5", "tap XDugme", "wait 0.5", "tap HowToPlayDugme", "wait 0.5");
 			Assert.Equal(2, Domacin.Scena);
 			Assert.Equal("Two players, one phone. Each player taps the button on his own side.", Strana(1));
 			Assert.Equal("SKIP", Igra.K<TextMesh>("Natpis16").text);

@@ -78,6 +78,10 @@ public class Igrac
 	{
 		string[] d = red.Trim().Split(new char[] { ' ' }, 2);
 		string ostatak = d.Length > 1 ? d[1].Trim() : null;
+		if (ostatak == null && new[] { "tap", "drag", "key", "wait", "host", "ad" }.Contains(d[0]))
+		{
+			throw new ArgumentException("nedostaje argument: " + red);
+		}
 		switch (d[0])
 		{
 			case "tap":
@@ -85,6 +89,10 @@ public class Igrac
 				break;
 			case "drag":
 				string[] p = ostatak.Split(' ');
+				if (p.Length < 2)
+				{
+					throw new ArgumentException("drag IME DX: " + red);
+				}
 				Drag(p[0], float.Parse(p[1], CultureInfo.InvariantCulture));
 				break;
 			case "key":
@@ -122,6 +130,10 @@ public class Igrac
 	void Oglas(string opis)
 	{
 		string[] delovi = opis.Split('|');
+		if (delovi.Length < 4)
+		{
+			throw new ArgumentException("ad NASLOV|CTA|OPIS|WxH[|WxH]: " + opis);
+		}
 		Texture2D ikona = Tekstura(delovi.Length > 4 ? delovi[4] : "100x100");
 		MobileAds.DodajOglas(delovi[0], delovi[1], delovi[2], ikona, Tekstura(delovi[3]));
 	}
@@ -228,10 +240,26 @@ public class Igrac
 	static void Opisi(Transform t, int dubina, StringBuilder sb)
 	{
 		AudioSource zvuk = t.GetComponent<AudioSource>();
-		if (!t.gameObject.activeSelf || (zvuk != null && !zvuk.isPlaying) || !Vidljiv(t.position))
+		if (!t.gameObject.activeSelf || (zvuk != null && !zvuk.isPlaying))
 		{
 			return;
 		}
+		if (Vidljiv(t.position))
+		{
+			Red(t, dubina, sb);
+		}
+		for (int i = 0; i < t.childCount; i++)
+		{
+			Opisi(t.GetChild(i), dubina + 1, sb);
+		}
+	}
+
+	/// <summary>
+	/// One object's line: its name, button, text, playing clips, sorting order and sound.
+	/// </summary>
+	static void Red(Transform t, int dubina, StringBuilder sb)
+	{
+		AudioSource zvuk = t.GetComponent<AudioSource>();
 		sb.Append(new string(' ', 2 * dubina)).Append(t.name);
 		if (t.GetComponent<BoxCollider>() != null && t.GetComponent<BoxCollider>().enabled)
 		{
@@ -255,9 +283,5 @@ public class Igrac
 			sb.Append(" svira");
 		}
 		sb.Append('\n');
-		for (int i = 0; i < t.childCount; i++)
-		{
-			Opisi(t.GetChild(i), dubina + 1, sb);
-		}
 	}
 }

@@ -26,7 +26,7 @@ public static class Program
 					Console.WriteLine("nepoznata komanda: " + red);
 				}
 			}
-			catch (ArgumentException e)
+			catch (Exception e) when (e is ArgumentException || e is FormatException)
 			{
 				Console.WriteLine(e.Message);
 			}

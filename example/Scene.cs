@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The host's part of the three scenes (shared/SCENES.md): the project's components on named
+/// The host's part of the three scenes: the project's components on named
 /// objects, their fields wired as the scripts read them, and placeholder art: colliders, 1 s clips,
 /// silent sounds. Screens start inactive.
 /// </summary>

@@ -78,21 +78,13 @@ public class Igrac
 	{
 		string[] d = red.Trim().Split(new char[] { ' ' }, 2);
 		string ostatak = d.Length > 1 ? d[1].Trim() : null;
-		if (ostatak == null && new[] { "tap", "drag", "key", "wait", "host", "ad" }.Contains(d[0]))
-		{
-			throw new ArgumentException("nedostaje argument: " + red);
-		}
 		switch (d[0])
 		{
 			case "tap":
-				Tap(ostatak.Split(' ', StringSplitOptions.RemoveEmptyEntries));
+				Tap(Delovi(ostatak, ' ', 1).Where(ime => ime.Length > 0).ToArray());
 				break;
 			case "drag":
-				string[] p = ostatak.Split(' ');
-				if (p.Length < 2)
-				{
-					throw new ArgumentException("drag IME DX: " + red);
-				}
+				string[] p = Delovi(ostatak, ' ', 2);
 				Drag(p[0], float.Parse(p[1], CultureInfo.InvariantCulture));
 				break;
 			case "key":
@@ -103,7 +95,7 @@ public class Igrac
 				Cekaj(float.Parse(ostatak, CultureInfo.InvariantCulture));
 				break;
 			case "host":
-				string[] h = ostatak.Split(new char[] { ' ' }, 2);
+				string[] h = Delovi(ostatak, ' ', 1, 2);
 				Domacin.PosaljiPoruku("Komunikacija", h[0], h.Length > 1 ? h[1] : string.Empty);
 				Frejm();
 				break;
@@ -116,7 +108,7 @@ public class Igrac
 				Domacin.Izlaz.Write(Look());
 				break;
 			case "ad":
-				Oglas(ostatak);
+				Oglas(Delovi(ostatak, '|', 4));
 				break;
 			default:
 				return false;
@@ -125,15 +117,24 @@ public class Igrac
 	}
 
 	/// <summary>
+	/// A command's arguments split at znak, at most najvise parts; fewer than najmanje is an error of
+	/// the line.
+	/// </summary>
+	static string[] Delovi(string ostatak, char znak, int najmanje, int najvise = int.MaxValue)
+	{
+		string[] delovi = ostatak == null ? new string[0] : ostatak.Split(new char[] { znak }, najvise);
+		if (delovi.Length < najmanje)
+		{
+			throw new ArgumentException("premalo argumenata: " + ostatak);
+		}
+		return delovi;
+	}
+
+	/// <summary>
 	/// ad headline|call to action|body|WxH[|icon WxH]: the ad service's next ad.
 	/// </summary>
-	void Oglas(string opis)
+	void Oglas(string[] delovi)
 	{
-		string[] delovi = opis.Split('|');
-		if (delovi.Length < 4)
-		{
-			throw new ArgumentException("ad NASLOV|CTA|OPIS|WxH[|WxH]: " + opis);
-		}
 		Texture2D ikona = Tekstura(delovi.Length > 4 ? delovi[4] : "100x100");
 		MobileAds.DodajOglas(delovi[0], delovi[1], delovi[2], ikona, Tekstura(delovi[3]));
 	}

@@ -68,6 +68,14 @@ public sealed class Igra : IDisposable
 	}
 
 	/// <summary>
+	/// The sounds of kontrolaZvuka, by index.
+	/// </summary>
+	public static AudioSource[] Zvuci()
+	{
+		return GameObject.FindGameObjectWithTag("zvuci").GetComponent<kontrolaZvuka>().Zvuci;
+	}
+
+	/// <summary>
 	/// The calls made on the activity since the last look, as "Method(args)".
 	/// </summary>
 	public string[] Pozivi()

@@ -24,11 +24,6 @@ public class KrajIgreTest
 		return igra.Radi("wait 1");
 	}
 
-	static AudioSource[] Zvuci()
-	{
-		return GameObject.FindGameObjectWithTag("zvuci").GetComponent<kontrolaZvuka>().Zvuci;
-	}
-
 	[Fact]
 	public void KrajEkran()
 	{
@@ -41,7 +36,7 @@ public class KrajIgreTest
 			Assert.False(Igra.Vidi("KrajPobednikGore"));
 			Assert.False(Igra.Vidi("PauzaDugme"));
 			Assert.Equal("10", Igra.K<TextMesh>("PobedeDole").text);
-			Assert.True(Zvuci()[10].isPlaying);
+			Assert.True(Igra.Zvuci()[10].isPlaying);
 			Assert.Contains("FlurryLog(Kraj Ekran)", igra.Pozivi());
 
 			igra.Radi("tap RematchDugme", "wait 0.5");
@@ -49,7 +44,7 @@ public class KrajIgreTest
 			Assert.True(Igra.Vidi("GameplayEkran"));
 			Assert.False(Igra.Vidi("MeniEkran"));
 			Assert.True(Igra.O("RukaDole").transform.GetChild(48).gameObject.activeSelf);
-			Assert.False(Zvuci()[10].isPlaying);
+			Assert.False(Igra.Zvuci()[10].isPlaying);
 
 			igra.Radi("wait 1", "host ProverioInternet ima");
 			DoKraja(igra, true).Radi("tap ShareDefaultDugme", "wait 0.5");

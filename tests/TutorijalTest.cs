@@ -8,11 +8,6 @@ public class TutorijalTest
 		return Igra.O("Tutorijal" + n).transform.GetChild(0).GetComponent<TextMesh>().text;
 	}
 
-	static AudioSource[] Zvuci()
-	{
-		return GameObject.FindGameObjectWithTag("zvuci").GetComponent<kontrolaZvuka>().Zvuci;
-	}
-
 	[Fact]
 	public void Tutorijal()
 	{
@@ -31,21 +26,21 @@ public class TutorijalTest
 			igra.Radi("tap Tutorijal3", "wait 1.05");
 			Assert.False(Igra.Vidi("Tutorijal3") || Igra.Vidi("Tutorijal4"));
 			Assert.True(Igra.K<Animation>("RukaDole").IsPlaying("DR_Napad"));
-			Assert.True(Zvuci()[4].isPlaying);
+			Assert.True(Igra.Zvuci()[4].isPlaying);
 			Assert.Equal("1", Igra.K<TextMesh>("PobedeDole").text);
 			igra.Radi("wait 1.5");
 			Assert.Equal("Pull away in time and the sides swap: now you attack.", Strana(4));
 
 			igra.Radi("tap Tutorijal4", "wait 1.05");
 			Assert.True(Igra.K<Animation>("RukaGore").IsPlaying("GR_Odbrana"));
-			Assert.True(Zvuci()[5].isPlaying);
+			Assert.True(Igra.Zvuci()[5].isPlaying);
 			igra.Radi("wait 2");
 			Assert.Equal("Pull away three times when nobody attacks and your hand is locked for a free hit.", Strana(5));
 
 			igra.Radi("tap Tutorijal5", "wait 0.45");
 			Assert.True(Igra.Vidi("KatanacGore"));
 			Assert.True(Igra.Vidi("Poen3"));
-			Assert.True(Zvuci()[9].isPlaying);
+			Assert.True(Igra.Zvuci()[9].isPlaying);
 			igra.Radi("wait 1.7");
 			Assert.False(Igra.Vidi("KatanacGore"));
 			igra.Radi("wait 1");

@@ -3,18 +3,13 @@ using Xunit;
 
 public class ZvukTest
 {
-	static AudioSource[] Zvuci()
-	{
-		return GameObject.FindGameObjectWithTag("zvuci").GetComponent<kontrolaZvuka>().Zvuci;
-	}
-
 	[Fact]
 	public void Zvuk()
 	{
 		using (Igra igra = new Igra())
 		{
 			igra.DoIgre();
-			AudioSource[] z = Zvuci();
+			AudioSource[] z = Igra.Zvuci();
 			string napadac = Igra.Vidi("NegPoenGore") ? "DoleKolider" : "GoreKolider";
 			Assert.True(z[2].isPlaying);
 			igra.Radi("key Escape", "wait 0.2");

@@ -162,7 +162,9 @@ public class IzborRukuEkran : MonoBehaviour {
 				// This raycast uses Camera.main, while drag distances are measured with HudCamera.
 				Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(i).position);
 				RaycastHit hit;	
-				if (Physics.Raycast(ray, out hit, 100.0f))
+				bool pogodak = Physics.Raycast(ray, out hit, 100.0f);
+				// A drag also ends when the finger is lifted over no collider.
+				if (pogodak || (PoceoScroll && Input.touches[i].phase == TouchPhase.Ended))
 	        	{	//ako hit u ostalom coliderru (u smislu to je dugme)
 					// Only a press on a name containing "Dugme" is remembered. The release must
 					// land on the same collider name, so sliding off a button cancels it.
@@ -210,7 +212,7 @@ public class IzborRukuEkran : MonoBehaviour {
 					// Without the PoceoScroll check, a release with no drag would recompute the
 					// target and fire the settle logic again.
 					if(Input.touches[i].phase == TouchPhase.Ended){ 
-						if(PoceoScroll){ //ovo je vazno jer ce u suprotnom ako ne pomeris a pustis da vrati na poziciju u kojoj si bio sto ce opet okinuti
+						if(PoceoScroll && fingerID == Input.GetTouch(i).fingerId){ //ovo je vazno jer ce u suprotnom ako ne pomeris a pustis da vrati na poziciju u kojoj si bio sto ce opet okinuti
 							PoceoScroll = false;
 							
 							// Snaps to the nearest multiple of 1.55. At x = 5.0, p = 3 and the
@@ -228,13 +230,15 @@ public class IzborRukuEkran : MonoBehaviour {
 							}
 							holderZvuci.PustiZvuk(1);
 						}
-						string rez2 = hit.collider.name.ToString();
+						string rez2 = pogodak ? hit.collider.name.ToString() : string.Empty;
 						Debug.Log("Ended touch: "+rezPrstDole+" : "+rez2);
 						Debug.Log("Ended touch blokada strelica: "+blokadaStrelica);
 						if(rezPrstDole==rez2){
 							//DONJA RUKA					
 							if(rez2=="RukaDugmeDole"){
 								holderZvuci.PustiZvuk(0);
+								// After a drag by the hand, the hand it settles on is saved.
+								PodesiRuku();
 								PlayerPrefs.SetInt("checkMarkZaRuku",kojaRukajeSleketovana);
 							}
 							// blokadaStrelica ignores further arrow taps until the slider settles

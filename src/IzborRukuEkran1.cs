@@ -147,7 +147,9 @@ public class IzborRukuEkran1 : MonoBehaviour {
 				
 				Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(i).position);
 				RaycastHit hit;	
-				if (Physics.Raycast(ray, out hit, 100.0f))
+				bool pogodak = Physics.Raycast(ray, out hit, 100.0f);
+				// A drag also ends when the finger is lifted over no collider.
+				if (pogodak || (PoceoScroll && Input.touches[i].phase == TouchPhase.Ended))
 	        	{	//ako hit u ostalom coliderru (u smislu to je dugme)
 					if(Input.touches[i].phase == TouchPhase.Began){
 						
@@ -192,7 +194,7 @@ public class IzborRukuEkran1 : MonoBehaviour {
 						
 					}
 					if(Input.touches[i].phase == TouchPhase.Ended){ 
-						if(PoceoScroll){ //ovo je vazno jer ce u suprotnom ako ne pomeris a pustis da vrati na poziciju u kojoj si bio sto ce opet okinuti
+						if(PoceoScroll && fingerID == Input.GetTouch(i).fingerId){ //ovo je vazno jer ce u suprotnom ako ne pomeris a pustis da vrati na poziciju u kojoj si bio sto ce opet okinuti
 							PoceoScroll = false;
 							
 							// Snaps to the nearest 1.55 multiple. At x = -2.0, p = -1 and the
@@ -208,7 +210,7 @@ public class IzborRukuEkran1 : MonoBehaviour {
 							}
 							holderZvuci.PustiZvuk(1);
 						}
-						string rez2 = hit.collider.name.ToString();
+						string rez2 = pogodak ? hit.collider.name.ToString() : string.Empty;
 						
 						Debug.Log("Ended touch dr: "+rezPrstDole+" : "+rez2);
 						Debug.Log("Ended touch dr 2: "+blokadaStrelica);
@@ -217,6 +219,8 @@ public class IzborRukuEkran1 : MonoBehaviour {
 							//GORNJA RUKA					
 							if(rez2=="RukaDugmmeGore"){
 								holderZvuci.PustiZvuk(0);
+								// After a drag by the hand, the hand it settles on is saved.
+								PodesiRuku();
 								PlayerPrefs.SetInt("checkMarkZaRuku1",kojaRukajeSleketovana);
 							}
 							// The arrow lock holds until the slider settles, so only one step is

@@ -167,7 +167,7 @@ public class PocetniEkran : MonoBehaviour {
 		if(Onoff == 1 && btn.name.Contains("Dugme"))
 		{
 			
-			holderZvuci.PustiZvuk(0);
+			if(holderZvuci != null) holderZvuci.PustiZvuk(0);
 
 			if(btn.GetComponent<Animation>() != null)
 			{

@@ -15,15 +15,15 @@ public class RukaPozicija : MonoBehaviour {
 	
 		GetComponent<Animator>().SetFloat("Pozicija", transform.position.x);
 
-		// Wraps by 34.1 units when past either bound, e.g. at x 4.7 it jumps to -29.4 and keeps
-		// moving back in.
+		// Wraps by 34.1 units, the width of the window between the bounds, when past either
+		// bound, e.g. at x 4.7 it jumps to -29.4 and stays inside.
 		if(transform.position.x > 4.65f)
 		{
 
 			transform.Translate(-34.1f, 0, 0);
 
 		}
-		else if (transform.position.x < -6.2f)
+		else if (transform.position.x < -29.45f)
 		{
 
 			transform.Translate(34.1f, 0, 0);

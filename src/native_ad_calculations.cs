@@ -80,7 +80,8 @@ public class native_ad_calculations : MonoBehaviour {
 		
 		if (Input.GetKeyUp (KeyCode.Escape)) {
 			// Time must run again before the coroutine starts, because WaitForSeconds never
-			// elapses at timeScale 0.
+			// elapses at timeScale 0, and the pending pause must not stop it again.
+			CancelInvoke ("PodesiTimeSkale");
 			Time.timeScale = 1;
 
 			StartCoroutine ("UgasiNativeNaBackDugme");
@@ -213,7 +214,9 @@ public class native_ad_calculations : MonoBehaviour {
 	}
 
 	public void OtvoriNativeAD(string arg){
-        // The dialog closes one second after the tap, and a fresh ad is then requested.
+        // The dialog closes one second after the tap, and a fresh ad is then requested. A pause
+        // still pending from the opening would stop that time.
+        CancelInvoke("PodesiTimeSkale");
         Invoke("OtvorenNativeAd", 1f);
 	}
 

@@ -24,6 +24,8 @@ public class promenaJezikaEkran : MonoBehaviour
 	{
 		// True only while this screen is enabled. OnDisable clears it.
 		kontrolerEkrana.aktivnidodatniEkrani=true;
+		// Until a language is picked, the flag and index below are the saved language's.
+		pomJezik=PlayerPrefs.GetInt("pomIndeksJezik");
 	}
 
 	void OnDisable()

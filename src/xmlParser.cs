@@ -207,7 +207,7 @@ public class xmlParser  : MonoBehaviour {
 
             // Every node needs a first attribute that parses as a float; it becomes the uniform
             // scale, so 0.8 gives (0.8, 0.8, 0.8).
-            veliFonta = float.Parse(baza.ChildNodes[brojkeZaTekstove[pom]].Attributes[0].Value.ToString());
+            veliFonta = float.Parse(baza.ChildNodes[brojkeZaTekstove[pom]].Attributes[0].Value.ToString(), System.Globalization.CultureInfo.InvariantCulture);
 
             veli.x = veliFonta;
             veli.y = veliFonta;

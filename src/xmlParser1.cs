@@ -86,7 +86,7 @@ public class xmlParser1 : MonoBehaviour
 
 
             // Each node's first attribute must parse as a float; it sets a uniform scale.
-            veliFonta = float.Parse(baza.ChildNodes[brojkeZaTekstove[pom]].Attributes[0].Value.ToString());
+            veliFonta = float.Parse(baza.ChildNodes[brojkeZaTekstove[pom]].Attributes[0].Value.ToString(), System.Globalization.CultureInfo.InvariantCulture);
 
             veli.x = veliFonta;
             veli.y = veliFonta;

@@ -68,9 +68,9 @@ public class xmlParserPrvaScena : MonoBehaviour
         for (int i = 0; i < brojkeZaTekstove.Length; i++)
         {
             Tekstovi[i].text = Rootnode.ChildNodes[brojkeZaTekstove[i]].InnerText;
-            // The first attribute of each node holds the scale, parsed with the current culture's
-            // number format, so "1.2" may fail where the decimal separator is a comma.
-            skaliranje = float.Parse(Rootnode.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value.ToString());
+            // The first attribute of each node holds the scale, written with a dot whatever the
+            // device's number format.
+            skaliranje = float.Parse(Rootnode.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value.ToString(), System.Globalization.CultureInfo.InvariantCulture);
             skalaVektor.x = skaliranje;
             skalaVektor.y = skaliranje;
             skalaVektor.z = skaliranje;

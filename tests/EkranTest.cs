@@ -29,6 +29,9 @@ public class EkranTest
 			Assert.Equal(0f, ruke.GetChild(0).position.x, 3);
 			Assert.Equal(1.55f, ruke.GetChild(21).position.x, 3);
 			Assert.Equal(3.1f, ruke.GetChild(20).position.x, 3);
+			Assert.Equal(-7.75f, ruke.GetChild(5).position.x, 3);
+			igra.Igrac.Frejm();
+			Assert.Equal(-7.75f, ruke.GetChild(5).position.x, 3);
 			igra.Radi("tap StrelicaLevoDugme", "wait 1");
 			Assert.Equal(1.55f, ruke.GetChild(0).position.x, 3);
 			Assert.Equal(3.1f, ruke.GetChild(21).position.x, 3);

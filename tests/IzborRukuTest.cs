@@ -79,6 +79,41 @@ public class IzborRukuTest
 		}
 	}
 
+	/// <summary>
+	/// A finger down at (0, y), moved to (dx, y) in six steps and up to (dx, gore), lifted there.
+	/// </summary>
+	static void Povuci(Igra igra, float y, float dx, float gore)
+	{
+		for (int k = 0; k <= 8; k++)
+		{
+			Vector3 p = Camera.main.WorldToScreenPoint(new Vector3(dx * System.Math.Min(k, 6) / 6, k < 7 ? y : gore, 0));
+			Input.PostaviUlaz(new Touch(0, new Vector2(p.x, p.y), k == 0 ? TouchPhase.Began : k < 8 ? TouchPhase.Moved : TouchPhase.Ended));
+			igra.Igrac.Frejm();
+		}
+	}
+
+	/// <summary>
+	/// Issue 18: a drag lifted where no collider is hit still settles on the nearest hand, on each
+	/// side.
+	/// </summary>
+	[Fact]
+	public void KlizacSePoravnavaKadSePrstDigneVanKolajdera()
+	{
+		using (Igra igra = new Igra())
+		{
+			igra.DoMenija().Radi("tap 2PlayersDugme", "wait 0.5");
+			Povuci(igra, -2.5f, 1.6f, -1.5f);
+			Povuci(igra, 2.5f, -1.6f, 1.5f);
+			igra.Radi("wait 0.5");
+			Assert.Equal(1.55f, Igra.O("HolderSliderDole").transform.localPosition.x, 3);
+			Assert.Equal(-1.55f, Igra.O("HolderSliderGore").transform.localPosition.x, 3);
+			igra.Radi("tap ReadyDugme", "tap ReadyDugmme", "wait 1.5");
+			Assert.Equal(1, PlayerPrefs.GetInt("checkMarkZaRuku"));
+			Assert.Equal(21, PlayerPrefs.GetInt("checkMarkZaRuku1"));
+			Assert.True(Igra.Vidi("GameplayEkran"));
+		}
+	}
+
 	static void Koraci(Igra igra, string strelica, int puta)
 	{
 		for (int i = 0; i < puta; i++)

@@ -251,6 +251,7 @@ public class PocetakIMeniTest
 
 	/// <summary>
 	/// Issue 9: leaving the language screen with Back after a restart kept the saved language's index.
+	/// Issue 18: so does a tap on its background, and Back keeps the saved flag.
 	/// </summary>
 	[Fact]
 	public void NazadSaJezikaPosleRestartaCuvaZastavu()
@@ -265,6 +266,8 @@ public class PocetakIMeniTest
 			Assert.Equal(1, PlayerPrefs.GetInt("pomIndeksJezik"));
 			Assert.True(Igra.Vidi("Zastavica1") && !Igra.Vidi("Zastavica0"));
 			Assert.Equal("2 JOUEURS", Igra.K<TextMesh>("Natpis0").text);
+			igra.Radi("tap ChangeLanguageDugme", "wait 0.5", "tap JezikPozadina", "wait 0.5");
+			Assert.Equal(1, PlayerPrefs.GetInt("pomIndeksJezik"));
 		}
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -98,6 +99,36 @@ public class TekstTest
 			{
 				Assert.Equal(pre[i].y, natpisi[i].transform.position.y, 5);
 			}
+		}
+	}
+
+	/// <summary>
+	/// Issue 18: the scales in the language files are read with their dot on a device that writes
+	/// numbers with a comma, in the loader, the menu and the tutorial.
+	/// </summary>
+	[Fact]
+	public void VelicineSeCitajuSaTackom()
+	{
+		CultureInfo stara = CultureInfo.CurrentCulture;
+		CultureInfo zarez = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+		zarez.NumberFormat.NumberDecimalSeparator = ",";
+		zarez.NumberFormat.NumberGroupSeparator = ".";
+		CultureInfo.CurrentCulture = zarez;
+		try
+		{
+			using (Igra igra = new Igra("Francuski"))
+			{
+				igra.Radi("wait 6");
+				Assert.Equal(0.9f, Igra.O("TapToContinue0").transform.localScale.x, 5);
+				igra.Radi("tap NastaviDugme", "wait 1");
+				Assert.All(Igra.K<xmlParser>("Lokalizacija").Tekstovi, t => Assert.InRange(t.transform.localScale.x, 0.6f, 1f));
+				igra.Radi("tap HowToPlayDugme", "wait 0.5");
+				Assert.All(Igra.K<xmlParser1>("Lokalizacija").Tekstovi, t => Assert.InRange(t.transform.localScale.x, 0.6f, 1f));
+			}
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = stara;
 		}
 	}
 }

@@ -251,7 +251,7 @@ public class PocetakIMeniTest
 
 	/// <summary>
 	/// Issue 9: leaving the language screen with Back after a restart kept the saved language's index.
-	/// Issue 18: so does a tap on its background, and Back keeps the saved flag.
+	/// Issue 18: so does a tap on its background.
 	/// </summary>
 	[Fact]
 	public void NazadSaJezikaPosleRestartaCuvaZastavu()

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 9 and 10: the match between two players and its pause screen. With the seeded start the
+/// The match between two players and its pause screen. With the seeded start the
 /// lower player attacks first (the upper penalty holder shows).
 /// </summary>
 public class IgraTest

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 8, the hand picker of both players, and what the game makes of the chosen hands.
+/// The hand picker of both players, and what the game makes of the chosen hands.
 /// </summary>
 public class IzborRukuTest
 {
@@ -93,8 +93,7 @@ public class IzborRukuTest
 	}
 
 	/// <summary>
-	/// Issue 18: a drag lifted where no collider is hit still settles on the nearest hand, on each
-	/// side.
+	/// A drag lifted where no collider is hit still settles on the nearest hand, on each side.
 	/// </summary>
 	[Fact]
 	public void KlizacSePoravnavaKadSePrstDigneVanKolajdera()
@@ -147,8 +146,7 @@ public class IzborRukuTest
 	}
 
 	/// <summary>
-	/// Issue 9: once the upper player has tapped, the upper hint arrow no longer pulses on a later
-	/// visit.
+	/// Once the upper player has tapped, the upper hint arrow no longer pulses on a later visit.
 	/// </summary>
 	[Fact]
 	public void StrelicaGoreNePulsiraPosleKlika()

@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 1 to 7: the loader, the menu, its prompts and the settings screens; the start count and the
+/// The loader, the menu, its prompts and the settings screens; the start count and the
 /// ad throttle under them.
 /// </summary>
 public class PocetakIMeniTest
@@ -250,8 +250,8 @@ public class PocetakIMeniTest
 	}
 
 	/// <summary>
-	/// Issue 9: leaving the language screen with Back after a restart kept the saved language's index.
-	/// Issue 18: so does a tap on its background.
+	/// Leaving the language screen with Back after a restart keeps the saved language's index, and so
+	/// does a tap on its background.
 	/// </summary>
 	[Fact]
 	public void NazadSaJezikaPosleRestartaCuvaZastavu()

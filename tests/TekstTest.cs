@@ -103,8 +103,8 @@ public class TekstTest
 	}
 
 	/// <summary>
-	/// Issue 18: the scales in the language files are read with their dot on a device that writes
-	/// numbers with a comma, in the loader, the menu and the tutorial.
+	/// The scales in the language files are read with their dot on a device that writes numbers
+	/// with a comma, in the loader, the menu and the tutorial.
 	/// </summary>
 	[Fact]
 	public void VelicineSeCitajuSaTackom()

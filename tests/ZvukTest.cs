@@ -36,7 +36,7 @@ public class ZvukTest
 	}
 
 	/// <summary>
-	/// Issue 9: with music off but sound on, the volume comes back when an ad closes.
+	/// With music off but sound on, the volume comes back when an ad closes.
 	/// </summary>
 	[Fact]
 	public void GlasnocaPosleReklameSaIskljucenomMuzikom()

@@ -348,7 +348,6 @@ public class krajEkran : MonoBehaviour {
 				btn.GetComponent<Animation>()["dugmeAnim"].speed = 2.5f;
 				btn.GetComponent<Animation>().Play("dugmeAnim");
 			}
-			return;
 		}
 	}
 
@@ -388,13 +387,13 @@ public class krajEkran : MonoBehaviour {
 	/// </summary>
 	private string RaycastFunct(Vector3 tach)
 	{
-		RaycastHit zvez;
+		RaycastHit hit;
 		
-		Ray funkcija = Camera.main.ScreenPointToRay(tach+(Vector3.forward*4.71f));
+		Ray ray = Camera.main.ScreenPointToRay(tach+(Vector3.forward*4.71f));
 		
-		if(Physics.Raycast(funkcija,out zvez, 30))
+		if(Physics.Raycast(ray,out hit, 30))
 		{
-			return zvez.transform.name;
+			return hit.transform.name;
 		}
 		return string.Empty;
 	}

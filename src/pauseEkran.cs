@@ -87,7 +87,7 @@ public class pauseEkran : MonoBehaviour {
 		   }
 		   else
 		   {
-		    ((transform.parent).GetComponent("kontrolerEkrana") as kontrolerEkrana).UpaliEkran(4);
+		    transform.parent.GetComponent<kontrolerEkrana>().UpaliEkran(4);
 		   }
 		}
 		
@@ -119,7 +119,7 @@ public class pauseEkran : MonoBehaviour {
 		
 				if(arg=="XDugme")
 				{
-					((transform.parent).GetComponent("kontrolerEkrana") as kontrolerEkrana).UpaliEkran(4);
+					transform.parent.GetComponent<kontrolerEkrana>().UpaliEkran(4);
 				}
     		    else
                 if(arg=="MusicDugme")
@@ -167,7 +167,7 @@ public class pauseEkran : MonoBehaviour {
 				}
 				else if(arg=="ResumeDugme")
 				{
-					((transform.parent).GetComponent("kontrolerEkrana") as kontrolerEkrana).UpaliEkran(4);
+					transform.parent.GetComponent<kontrolerEkrana>().UpaliEkran(4);
 				}
 	}
 
@@ -181,19 +181,18 @@ public class pauseEkran : MonoBehaviour {
 				btn.GetComponent<Animation>()["dugmeAnim"].speed = 2.5f;
 				btn.GetComponent<Animation>().Play("dugmeAnim");
 			}
-			return;
 		}
 	}
 	
 	private string RaycastFunct(Vector3 tach)
 	{
-		RaycastHit zvez;
+		RaycastHit hit;
 		
-		Ray funkcija = Camera.main.ScreenPointToRay(tach+(Vector3.forward*4.71f));
+		Ray ray = Camera.main.ScreenPointToRay(tach+(Vector3.forward*4.71f));
 		
-		if(Physics.Raycast(funkcija,out zvez, 30))
+		if(Physics.Raycast(ray,out hit, 30))
 		{
-			return zvez.transform.name;
+			return hit.transform.name;
 		}
 		return string.Empty;
 	}

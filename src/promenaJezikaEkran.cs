@@ -43,7 +43,7 @@ public class promenaJezikaEkran : MonoBehaviour
 		    }
 			else
 			{
-				((transform.parent).GetComponent("kontrolerEkrana") as kontrolerEkrana).UpaliEkran(2);
+				transform.parent.GetComponent<kontrolerEkrana>().UpaliEkran(2);
 			}
 		}
 		
@@ -78,12 +78,12 @@ public class promenaJezikaEkran : MonoBehaviour
 				if(arg=="XDugme")
 				{
 					zaJezike=false;
-				   ((transform.parent).GetComponent("kontrolerEkrana") as kontrolerEkrana).UpaliEkran(1);
+				   transform.parent.GetComponent<kontrolerEkrana>().UpaliEkran(1);
 				}
 				else if(arg=="BackDugme")
 				{
 					zaJezike=false;
-					((transform.parent).GetComponent("kontrolerEkrana") as kontrolerEkrana).UpaliEkran(2);
+					transform.parent.GetComponent<kontrolerEkrana>().UpaliEkran(2);
 				}
 				else if(arg=="ENDugme")
 				{
@@ -190,7 +190,7 @@ public class promenaJezikaEkran : MonoBehaviour
 				PodesiJezik.PromeniJezikeSve();
 				if(zaJezike==true)
 				{
-					((transform.parent).GetComponent("kontrolerEkrana") as kontrolerEkrana).UpaliEkran(2);
+					transform.parent.GetComponent<kontrolerEkrana>().UpaliEkran(2);
 				}
 	}
 
@@ -205,19 +205,18 @@ public class promenaJezikaEkran : MonoBehaviour
 				btn.GetComponent<Animation>()["dugmeAnim"].speed = 2.5f;
 				btn.GetComponent<Animation>().Play("dugmeAnim");
 			}
-			return;
 		}
 	}
 	
 	private string RaycastFunct(Vector3 tach)
 	{
-		RaycastHit zvez;
+		RaycastHit hit;
 		
-		Ray funkcija = Camera.main.ScreenPointToRay(tach+(Vector3.forward*4.71f));
+		Ray ray = Camera.main.ScreenPointToRay(tach+(Vector3.forward*4.71f));
 		
-		if(Physics.Raycast(funkcija,out zvez, 30))
+		if(Physics.Raycast(ray,out hit, 30))
 		{
-			return zvez.transform.name;
+			return hit.transform.name;
 		}
 		return string.Empty;
 	}

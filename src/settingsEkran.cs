@@ -96,7 +96,7 @@ public class settingsEkran : MonoBehaviour {
 		    }
 			else
 			{
-				((transform.parent).GetComponent("kontrolerEkrana") as kontrolerEkrana).UpaliEkran(1);
+				transform.parent.GetComponent<kontrolerEkrana>().UpaliEkran(1);
 			}
 		}
 		
@@ -128,7 +128,7 @@ public class settingsEkran : MonoBehaviour {
 		
 				if(arg=="XDugme")
 				{
-					((transform.parent).GetComponent("kontrolerEkrana") as kontrolerEkrana).UpaliEkran(1);
+					transform.parent.GetComponent<kontrolerEkrana>().UpaliEkran(1);
 				}
     		    else
                 if(arg=="MusicDugme")
@@ -167,11 +167,11 @@ public class settingsEkran : MonoBehaviour {
 				}
 				else if(arg=="ChangeLanguageDugme")
 				{
-					((transform.parent).GetComponent("kontrolerEkrana") as kontrolerEkrana).UpaliEkran(6);
+					transform.parent.GetComponent<kontrolerEkrana>().UpaliEkran(6);
 				}
 				else if(arg=="ShareContactDugme")
 				{
-					((transform.parent).GetComponent("kontrolerEkrana") as kontrolerEkrana).UpaliEkran(7);
+					transform.parent.GetComponent<kontrolerEkrana>().UpaliEkran(7);
 				}
 				else if(arg=="PrivacyDugme")
 				{
@@ -200,19 +200,18 @@ public class settingsEkran : MonoBehaviour {
 				btn.GetComponent<Animation>()["dugmeAnim"].speed = 2.5f;
 				btn.GetComponent<Animation>().Play("dugmeAnim");
 			}
-			return;
 		}
 	}
 	
 	private string RaycastFunct(Vector3 tach)
 	{
-		RaycastHit zvez;
+		RaycastHit hit;
 		
-		Ray funkcija = Camera.main.ScreenPointToRay(tach+(Vector3.forward*4.71f));
+		Ray ray = Camera.main.ScreenPointToRay(tach+(Vector3.forward*4.71f));
 		
-		if(Physics.Raycast(funkcija,out zvez, 30))
+		if(Physics.Raycast(ray,out hit, 30))
 		{
-			return zvez.transform.name;
+			return hit.transform.name;
 		}
 		return string.Empty;
 	}

@@ -39,7 +39,7 @@ public class sharecontactekran : MonoBehaviour {
 		    }
 			else
 			{
-				((transform.parent).GetComponent("kontrolerEkrana") as kontrolerEkrana).UpaliEkran(2);
+				transform.parent.GetComponent<kontrolerEkrana>().UpaliEkran(2);
 			}
 		}
 		
@@ -73,11 +73,11 @@ public class sharecontactekran : MonoBehaviour {
 		
 		if(arg=="XDugme")
 		{
-			((transform.parent).GetComponent("kontrolerEkrana") as kontrolerEkrana).UpaliEkran(1);
+			transform.parent.GetComponent<kontrolerEkrana>().UpaliEkran(1);
 		}
 		else if(arg=="BackDugme")
 		{
-			((transform.parent).GetComponent("kontrolerEkrana") as kontrolerEkrana).UpaliEkran(2);
+			transform.parent.GetComponent<kontrolerEkrana>().UpaliEkran(2);
 		}
 		else if(arg=="FaceLikeDugme")
 		{
@@ -127,20 +127,19 @@ public class sharecontactekran : MonoBehaviour {
 				btn.GetComponent<Animation>()["dugmeAnim"].speed = 2.5f;
 				btn.GetComponent<Animation>().Play("dugmeAnim");
 			}
-			return;
 		}
 		
 	}
 	
 	private string RaycastFunct(Vector3 tach)
 	{
-		RaycastHit zvez;
+		RaycastHit hit;
 		
-		Ray funkcija = Camera.main.ScreenPointToRay(tach+(Vector3.forward*4.71f));
+		Ray ray = Camera.main.ScreenPointToRay(tach+(Vector3.forward*4.71f));
 		
-		if(Physics.Raycast(funkcija,out zvez, 30))
+		if(Physics.Raycast(ray,out hit, 30))
 		{
-			return zvez.transform.name;
+			return hit.transform.name;
 		}
 		return string.Empty;
 	}

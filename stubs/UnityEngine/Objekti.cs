@@ -112,11 +112,6 @@ namespace UnityEngine
 			return komponente.Find(k => type.IsInstanceOfType(k));
 		}
 
-		public Component GetComponent(string type)
-		{
-			return komponente.Find(k => k.GetType().Name == type);
-		}
-
 		public void SetActive(bool value)
 		{
 			if (aktivan == value || unisten)
@@ -171,11 +166,6 @@ namespace UnityEngine
 		}
 
 		public Component GetComponent(Type type)
-		{
-			return gameObject.GetComponent(type);
-		}
-
-		public Component GetComponent(string type)
 		{
 			return gameObject.GetComponent(type);
 		}

@@ -115,8 +115,6 @@ public class xmlParser  : MonoBehaviour {
 	// Use this for initialization
 	void OnEnable () {
 
-        string JezikKojiSeKoristi = PlayerPrefs.GetString("jezik");
-
         PromeniJezik();
 
 	}
@@ -194,7 +192,7 @@ public class xmlParser  : MonoBehaviour {
             
 
             // Also undoes the Thai offsets, if they were applied.
-            VartiObicanFont();
+            VratiObicanFont();
 
         }
 
@@ -207,7 +205,7 @@ public class xmlParser  : MonoBehaviour {
 
             // Every node needs a first attribute that parses as a float; it becomes the uniform
             // scale, so 0.8 gives (0.8, 0.8, 0.8).
-            veliFonta = float.Parse(baza.ChildNodes[brojkeZaTekstove[pom]].Attributes[0].Value.ToString(), System.Globalization.CultureInfo.InvariantCulture);
+            veliFonta = float.Parse(baza.ChildNodes[brojkeZaTekstove[pom]].Attributes[0].Value, System.Globalization.CultureInfo.InvariantCulture);
 
             veli.x = veliFonta;
             veli.y = veliFonta;
@@ -234,48 +232,48 @@ public class xmlParser  : MonoBehaviour {
         {
             Tekstovi[i].font = taiFont;
             Tekstovi[i].GetComponent<Renderer>().material = taiMaterijal;
-            float pomPom = 0;
+            float pomeraj = 0;
             // The first matching range wins, so branch order decides the offset. This table must
-            // stay identical to the one in VartiObicanFont.
+            // stay identical to the one in VratiObicanFont.
             if ((i >= 6 && i <= 9) ||
                  (i >= 62 && i <= 71) ||
                  (i >= 16 && i <= 21) ||
                  (i >= 95 && i <= 98) || i>=61 )
             {
-                pomPom = 0.3f;
+                pomeraj = 0.3f;
 
             }
             else if (i == 56 || i == 57 || (i >=40 && i<=47) )
             {
-                pomPom = -0.4f;
+                pomeraj = -0.4f;
             }
             else if (i >= 24 && i <= 25)
             {
-                pomPom = 1.2f;
+                pomeraj = 1.2f;
             }
             else if (i >= 26 && i <= 27)
             {
-                pomPom = -1.2f;
+                pomeraj = -1.2f;
             }
             else if ( (i >= 84 && i <= 87) || 
                       (i>=76 && i<=79) ||
                        i==82 || i==83)
             {
-                pomPom = -0.4f;
+                pomeraj = -0.4f;
             }
             else
             {
-                pomPom = 0.5f;
+                pomeraj = 0.5f;
             }
 
-            // Lowers each text by pomPom. VartiObicanFont adds the same amount back; for example i
+            // Lowers each text by pomeraj. VratiObicanFont adds the same amount back; for example i
             // = 24 goes down 1.2 and then up 1.2.
-            Tekstovi[i].transform.position = new Vector3(Tekstovi[i].transform.position.x, Tekstovi[i].transform.position.y - pomPom, Tekstovi[i].transform.position.z);
+            Tekstovi[i].transform.position = new Vector3(Tekstovi[i].transform.position.x, Tekstovi[i].transform.position.y - pomeraj, Tekstovi[i].transform.position.z);
 
         }
     }
 
-    void VartiObicanFont()
+    void VratiObicanFont()
     {
 
         for (int i = 0; i < brojkeZaTekstove.Length; i++)
@@ -288,39 +286,39 @@ public class xmlParser  : MonoBehaviour {
             if (BioTaiJezik)
             {
 
-                float pomPom = 0;
+                float pomeraj = 0;
                 if ((i >= 6 && i <= 9) ||
                     (i >= 62 && i <= 71) ||
                     (i >= 16 && i <= 21) ||
                     (i >= 95 && i <= 98) || i >= 61)
                 {
-                    pomPom = 0.3f;
+                    pomeraj = 0.3f;
 
                 }
                 else if (i == 56 || i == 57 || (i >= 40 && i <= 47))
                 {
-                    pomPom = -0.4f;
+                    pomeraj = -0.4f;
                 }
                 else if (i >= 24 && i <= 25)
                 {
-                    pomPom = 1.2f;
+                    pomeraj = 1.2f;
                 }
                 else if (i >= 26 && i <= 27)
                 {
-                    pomPom = -1.2f;
+                    pomeraj = -1.2f;
                 }
                 else if ((i >= 84 && i <= 87) ||
                           (i >= 76 && i <= 79) ||
                            i == 82 || i == 83)
                 {
-                    pomPom = -0.4f;
+                    pomeraj = -0.4f;
                 }
                 else
                 {
-                    pomPom = 0.5f;
+                    pomeraj = 0.5f;
                 }
 
-                Tekstovi[i].transform.position = new Vector3(Tekstovi[i].transform.position.x, Tekstovi[i].transform.position.y + pomPom, Tekstovi[i].transform.position.z);
+                Tekstovi[i].transform.position = new Vector3(Tekstovi[i].transform.position.x, Tekstovi[i].transform.position.y + pomeraj, Tekstovi[i].transform.position.z);
             }
 
         }
@@ -336,8 +334,7 @@ public class xmlParser  : MonoBehaviour {
     {
         for (int i = 0; i < brojkeZaTekstove.Length; i++)
         {
-            string pomTekst = Tekstovi[i].text;
-            Tekstovi[i].text = ArabicSupport.ArabicFixer.Fix(pomTekst);
+            Tekstovi[i].text = ArabicSupport.ArabicFixer.Fix(Tekstovi[i].text);
 
             
         }

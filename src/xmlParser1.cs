@@ -40,8 +40,6 @@ public class xmlParser1 : MonoBehaviour
     void OnEnable()
     {
 
-        string JezikKojiSeKoristi = PlayerPrefs.GetString("jezik");
-
         PromeniJezik();
 
     }
@@ -74,7 +72,7 @@ public class xmlParser1 : MonoBehaviour
         {
 
 
-            VartiObicanFont();
+            VratiObicanFont();
 
         }
 
@@ -86,7 +84,7 @@ public class xmlParser1 : MonoBehaviour
 
 
             // Each node's first attribute must parse as a float; it sets a uniform scale.
-            veliFonta = float.Parse(baza.ChildNodes[brojkeZaTekstove[pom]].Attributes[0].Value.ToString(), System.Globalization.CultureInfo.InvariantCulture);
+            veliFonta = float.Parse(baza.ChildNodes[brojkeZaTekstove[pom]].Attributes[0].Value, System.Globalization.CultureInfo.InvariantCulture);
 
             veli.x = veliFonta;
             veli.y = veliFonta;
@@ -112,34 +110,32 @@ public class xmlParser1 : MonoBehaviour
         {
             Tekstovi[i].font = taiFont;
             Tekstovi[i].GetComponent<Renderer>().material = taiMaterijal;
-            float pomPom = 0;
-
-            pomPom = 0;
-            // This offset table must match the one in VartiObicanFont. For example, i = 16 goes
+            float pomeraj = 0;
+            // This offset table must match the one in VratiObicanFont. For example, i = 16 goes
             // down 0.4 here and back up 0.4 there.
             if ((i >= 14 && i <= 15) ||
                  (i == 0 || i == 3 || i == 4 || i == 6 || i == 8 || i == 11))
             {
-                pomPom = -.5f;
+                pomeraj = -.5f;
 
             }
             else if (i == 16 ||
                      i == 17)
             {
-                pomPom = 0.4f;
+                pomeraj = 0.4f;
             }
            
             else
             {
-                pomPom = 0.5f;
+                pomeraj = 0.5f;
             }
 
-            Tekstovi[i].transform.position = new Vector3(Tekstovi[i].transform.position.x, Tekstovi[i].transform.position.y - pomPom, Tekstovi[i].transform.position.z);
+            Tekstovi[i].transform.position = new Vector3(Tekstovi[i].transform.position.x, Tekstovi[i].transform.position.y - pomeraj, Tekstovi[i].transform.position.z);
 
         }
     }
 
-    void VartiObicanFont()
+    void VratiObicanFont()
     {
 
         for (int i = 0; i < brojkeZaTekstove.Length; i++)
@@ -150,27 +146,27 @@ public class xmlParser1 : MonoBehaviour
             if (BioTaiJezik)
             {
 
-                float pomPom = 0;
+                float pomeraj = 0;
                 if ((i >= 14 && i <= 15) ||
                      (i == 0 || i == 3 || i == 4 || i == 6 || i == 8 || i == 11))
                 {
-                    pomPom = -.5f;
+                    pomeraj = -.5f;
 
                 }
                 else if (i == 16 ||
                          i == 17)
                 {
-                    pomPom = 0.4f;
+                    pomeraj = 0.4f;
                 }
 
                 else
                 {
-                    pomPom = 0.5f;
+                    pomeraj = 0.5f;
                 }
 
                 // Runs only after Thai was applied, restoring each text to where it was before
                 // PromeniFontZaTai moved it.
-                Tekstovi[i].transform.position = new Vector3(Tekstovi[i].transform.position.x, Tekstovi[i].transform.position.y + pomPom, Tekstovi[i].transform.position.z);
+                Tekstovi[i].transform.position = new Vector3(Tekstovi[i].transform.position.x, Tekstovi[i].transform.position.y + pomeraj, Tekstovi[i].transform.position.z);
             }
 
         }
@@ -185,8 +181,7 @@ public class xmlParser1 : MonoBehaviour
     {
         for (int i = 0; i < brojkeZaTekstove.Length; i++)
         {
-            string pomTekst = Tekstovi[i].text;
-            Tekstovi[i].text = ArabicSupport.ArabicFixer.Fix(pomTekst);
+            Tekstovi[i].text = ArabicSupport.ArabicFixer.Fix(Tekstovi[i].text);
 
 
         }

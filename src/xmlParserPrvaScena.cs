@@ -61,7 +61,7 @@ public class xmlParserPrvaScena : MonoBehaviour
         }
         else if(pomString != "Tajlandski" )
         {
-            VartiObicanFont();
+            VratiObicanFont();
         }
         
         
@@ -70,7 +70,7 @@ public class xmlParserPrvaScena : MonoBehaviour
             Tekstovi[i].text = Rootnode.ChildNodes[brojkeZaTekstove[i]].InnerText;
             // The first attribute of each node holds the scale, written with a dot whatever the
             // device's number format.
-            skaliranje = float.Parse(Rootnode.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value.ToString(), System.Globalization.CultureInfo.InvariantCulture);
+            skaliranje = float.Parse(Rootnode.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value, System.Globalization.CultureInfo.InvariantCulture);
             skalaVektor.x = skaliranje;
             skalaVektor.y = skaliranje;
             skalaVektor.z = skaliranje;
@@ -90,14 +90,14 @@ public class xmlParserPrvaScena : MonoBehaviour
         {
             Tekstovi[i].font = taiFont;
             Tekstovi[i].GetComponent<Renderer>().material = taiMaterijal;
-            float odakleJeLokale = 0.4f;
-            // Texts drop 0.4 world units for the Thai font; VartiObicanFont raises them by the
+            float pomeraj = 0.4f;
+            // Texts drop 0.4 world units for the Thai font; VratiObicanFont raises them by the
             // same amount to undo it.
-            Tekstovi[i].transform.position = new Vector3(Tekstovi[i].transform.position.x,Tekstovi[i].transform.position.y - odakleJeLokale,Tekstovi[i].transform.position.z);
+            Tekstovi[i].transform.position = new Vector3(Tekstovi[i].transform.position.x,Tekstovi[i].transform.position.y - pomeraj,Tekstovi[i].transform.position.z);
 
         }
     }
-     private void VartiObicanFont() 
+     private void VratiObicanFont() 
     {
         for (int i = 0; i < brojkeZaTekstove.Length; i++)
         {
@@ -107,8 +107,8 @@ public class xmlParserPrvaScena : MonoBehaviour
             // drift upward on every switch.
             if (BioTaiJezik)
             {
-                float odakleJeLokale = 0.4f;
-                Tekstovi[i].transform.position = new Vector3(Tekstovi[i].transform.position.x,Tekstovi[i].transform.position.y + odakleJeLokale,Tekstovi[i].transform.position.z);
+                float pomeraj = 0.4f;
+                Tekstovi[i].transform.position = new Vector3(Tekstovi[i].transform.position.x,Tekstovi[i].transform.position.y + pomeraj,Tekstovi[i].transform.position.z);
             }
         }
         if (BioTaiJezik)
@@ -121,8 +121,7 @@ public class xmlParserPrvaScena : MonoBehaviour
     {
         for (int i = 0; i < brojkeZaTekstove.Length; i++)
         {
-            string convertedString = ArabicFixer.Fix(Tekstovi[i].text); // MOZE I OVAKO DA SE STAMPA NA NORMALNOM UNITI FONTU 
-            Tekstovi[i].text = convertedString;
+            Tekstovi[i].text = ArabicFixer.Fix(Tekstovi[i].text); // MOZE I OVAKO DA SE STAMPA NA NORMALNOM UNITI FONTU 
         }
     }
 

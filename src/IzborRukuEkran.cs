@@ -39,7 +39,7 @@ public class IzborRukuEkran : MonoBehaviour {
 	int fingerID;
 	
 	int brojRuka;
-	int kojaRukajeSleketovana;
+	int kojaRukaJeSelektovana;
 	public static int KonacnaRukaDole = 0;
 	public static int KonacnaVarijantaDole;
 	
@@ -92,8 +92,8 @@ public class IzborRukuEkran : MonoBehaviour {
 		
 		// Hand index 7 gets the smiley palette and other multi-colour hands get the plain one.
 		// Single-child hands hide both palettes and the small check marks.
-		if(transform.GetChild(0).GetChild(0).GetChild(kojaRukajeSleketovana).childCount >1){
-			if(kojaRukajeSleketovana == 7)
+		if(transform.GetChild(0).GetChild(0).GetChild(kojaRukaJeSelektovana).childCount >1){
+			if(kojaRukaJeSelektovana == 7)
 			{
 				BojeObicne.SetActive(false);
 				BojeSmajli.SetActive(true);
@@ -113,7 +113,7 @@ public class IzborRukuEkran : MonoBehaviour {
 		}
 			
 		// secInt must be below chekMarkMali.Length or no small check mark is shown.
-		int secInt = PlayerPrefs.GetInt("bojaR"+kojaRukajeSleketovana.ToString());
+		int secInt = PlayerPrefs.GetInt("bojaR"+kojaRukaJeSelektovana.ToString());
 	
 		for(int i1 = 0 ; i1 < chekMarkMali.Length ; ++i1)
 		{
@@ -140,7 +140,7 @@ public class IzborRukuEkran : MonoBehaviour {
 		brojRuka = transform.GetChild(0).GetChild(0).childCount;
 		int i = PlayerPrefs.GetInt("checkMarkZaRuku");
 		//podesi i slider
-		kojaRukajeSleketovana = i;
+		kojaRukaJeSelektovana = i;
 		PozicijaIdle = i* 1.55f;
 		HolderSlider.position = new	Vector3(PozicijaIdle,HolderSlider.position.y,HolderSlider.position.z);
 		PodesiChekMarkRuke("podesi");
@@ -239,7 +239,7 @@ public class IzborRukuEkran : MonoBehaviour {
 								holderZvuci.PustiZvuk(0);
 								// After a drag by the hand, the hand it settles on is saved.
 								PodesiRuku();
-								PlayerPrefs.SetInt("checkMarkZaRuku",kojaRukajeSleketovana);
+								PlayerPrefs.SetInt("checkMarkZaRuku",kojaRukaJeSelektovana);
 							}
 							// blokadaStrelica ignores further arrow taps until the slider settles
 							// and ProveriJelImaBoje clears it. Without it, quick taps would stack
@@ -262,7 +262,7 @@ public class IzborRukuEkran : MonoBehaviour {
 							if(rez2=="ReadyDugme") 	
 							{
 								holderZvuci.PustiZvuk(6);
-								PlayerPrefs.SetInt("checkMarkZaRuku",kojaRukajeSleketovana);
+								PlayerPrefs.SetInt("checkMarkZaRuku",kojaRukaJeSelektovana);
 								PodesioRuku=false;
 								if(ready){
 									ready = false;
@@ -280,19 +280,19 @@ public class IzborRukuEkran : MonoBehaviour {
 						//ovde stigne podaci za boju ruke
 						
 							if(rez2=="PrvoDugme") {	PodesioRuku=false; holderZvuci.PustiZvuk(1);
-								PlayerPrefs.SetInt("bojaR"+kojaRukajeSleketovana.ToString(),0);
+								PlayerPrefs.SetInt("bojaR"+kojaRukaJeSelektovana.ToString(),0);
 								if(!ready){ ready = true; ZelenoReady.SetActive(true); SivoReady.SetActive(false); IgracDoleSpreman=false;}
 							}
 							if(rez2=="DrugoDugme") 	{ PodesioRuku=false; holderZvuci.PustiZvuk(1);	
-								PlayerPrefs.SetInt("bojaR"+kojaRukajeSleketovana.ToString(),1);
+								PlayerPrefs.SetInt("bojaR"+kojaRukaJeSelektovana.ToString(),1);
 								if(!ready){ ready = true; ZelenoReady.SetActive(true); SivoReady.SetActive(false); IgracDoleSpreman=false;}
 							}
 							if(rez2=="TreceDugme") 	{ PodesioRuku=false; holderZvuci.PustiZvuk(1);															
-								PlayerPrefs.SetInt("bojaR"+kojaRukajeSleketovana.ToString(),2);
+								PlayerPrefs.SetInt("bojaR"+kojaRukaJeSelektovana.ToString(),2);
 								if(!ready){ ready = true; ZelenoReady.SetActive(true); SivoReady.SetActive(false); IgracDoleSpreman=false;}
 							}
 							if(rez2=="CetvrtoDugme") {	PodesioRuku=false; holderZvuci.PustiZvuk(1);
-								PlayerPrefs.SetInt("bojaR"+kojaRukajeSleketovana.ToString(),3);
+								PlayerPrefs.SetInt("bojaR"+kojaRukaJeSelektovana.ToString(),3);
 								if(!ready){ ready = true; ZelenoReady.SetActive(true); SivoReady.SetActive(false); IgracDoleSpreman=false;}
 							}
 							if(rez2=="BackRukeDugme") {	PodesioRuku=false; holderZvuci.PustiZvuk(0);
@@ -353,7 +353,7 @@ public class IzborRukuEkran : MonoBehaviour {
         int kojaRuka = vrednost % brojRuka;
         // previjamo sam ostatak ce hvatati tacan broj od 0 do broja beskonacno u oba smera to mi treba
         if(kojaRuka<0) kojaRuka +=brojRuka; //radice i sa negativnim brojevima
-        kojaRukajeSleketovana=kojaRuka;  //  njoj definitivno odgovori sta je trenutno izabran uvec
+        kojaRukaJeSelektovana=kojaRuka;  //  njoj definitivno odgovori sta je trenutno izabran uvec
 		
 		ProveriJelImaBoje(kojaRuka);
 	}
@@ -362,11 +362,11 @@ public class IzborRukuEkran : MonoBehaviour {
 	{
 		// The saved variant must be an existing child index of the hand and an index into
 		// chekMarkMali, or GetChild and the array access throw.
-		int secInt = PlayerPrefs.GetInt("bojaR"+kojaRukajeSleketovana.ToString());
+		int secInt = PlayerPrefs.GetInt("bojaR"+kojaRukaJeSelektovana.ToString());
 	
 		if(transform.GetChild(0).GetChild(0).GetChild(arg).childCount>1)
 		{
-			if(kojaRukajeSleketovana == 7)//sedam je ruka sa smajlijima
+			if(kojaRukaJeSelektovana == 7)//sedam je ruka sa smajlijima
 			{
 				BojeObicne.SetActive(false);
 				BojeSmajli.SetActive(true);
@@ -407,15 +407,15 @@ public class IzborRukuEkran : MonoBehaviour {
 	/// </summary>
 	void PodesiChekMarkRuke(string arg){
 		int trenutnaIzabranaRuka = PlayerPrefs.GetInt("checkMarkZaRuku");
-		if(kojaRukajeSleketovana == trenutnaIzabranaRuka)  ChekBoxRuka.SetActive(true); 
+		if(kojaRukaJeSelektovana == trenutnaIzabranaRuka)  ChekBoxRuka.SetActive(true); 
 		else ChekBoxRuka.SetActive(false);
 	}
 	//koja ruka sad konacno u stilu data
 	void SpremanIgracDole()
 	{
-		int secInt = PlayerPrefs.GetInt("bojaR"+kojaRukajeSleketovana.ToString());
+		int secInt = PlayerPrefs.GetInt("bojaR"+kojaRukaJeSelektovana.ToString());
 	//kad je spreman iz slidera se pokupi boja i ruka
-		KonacnaRukaDole = kojaRukajeSleketovana;
+		KonacnaRukaDole = kojaRukaJeSelektovana;
 		KonacnaVarijantaDole = secInt;
 		transform.parent.GetComponent<kontrolerEkrana>().PokreniIgru();
 

@@ -36,7 +36,7 @@ public class IzborRukuEkran1 : MonoBehaviour {
 	int fingerID;
 	
 	int brojRuka;
-	int kojaRukajeSleketovana;
+	int kojaRukaJeSelektovana;
 	public static int KonacnaRukaGore = 0;
 	public static int KonacnaVarijantaGore;
 	
@@ -89,8 +89,8 @@ public class IzborRukuEkran1 : MonoBehaviour {
 			}
 		}
 		
-		if(transform.GetChild(1).GetChild(0).GetChild(kojaRukajeSleketovana).childCount >1){
-			if(kojaRukajeSleketovana == 7)
+		if(transform.GetChild(1).GetChild(0).GetChild(kojaRukaJeSelektovana).childCount >1){
+			if(kojaRukaJeSelektovana == 7)
 			{
 				BojeObicne.SetActive(false);
 				BojeSmajli.SetActive(true);
@@ -109,7 +109,7 @@ public class IzborRukuEkran1 : MonoBehaviour {
 			
 		}
 		
-		int secInt = PlayerPrefs.GetInt("boja1R1"+kojaRukajeSleketovana.ToString());
+		int secInt = PlayerPrefs.GetInt("boja1R1"+kojaRukaJeSelektovana.ToString());
 	
 		for(int i1 = 0 ; i1 < chekMarkMali.Length ; ++i1)
 		{
@@ -132,7 +132,7 @@ public class IzborRukuEkran1 : MonoBehaviour {
 		brojRuka = transform.GetChild(1).GetChild(0).childCount;
 		int i = PlayerPrefs.GetInt("checkMarkZaRuku1");
 		//podesi i slider
-		kojaRukajeSleketovana = i;
+		kojaRukaJeSelektovana = i;
 		PozicijaIdle = i* 1.55f;
 		HolderSlider.position = new	Vector3(PozicijaIdle,HolderSlider.position.y,HolderSlider.position.z);
 		PodesiChekMarkRuke("podesi");
@@ -221,7 +221,7 @@ public class IzborRukuEkran1 : MonoBehaviour {
 								holderZvuci.PustiZvuk(0);
 								// After a drag by the hand, the hand it settles on is saved.
 								PodesiRuku();
-								PlayerPrefs.SetInt("checkMarkZaRuku1",kojaRukajeSleketovana);
+								PlayerPrefs.SetInt("checkMarkZaRuku1",kojaRukaJeSelektovana);
 							}
 							// The arrow lock holds until the slider settles, so only one step is
 							// queued per tap.
@@ -242,7 +242,7 @@ public class IzborRukuEkran1 : MonoBehaviour {
 							if(rez2=="ReadyDugmme") 	
 							{
 								holderZvuci.PustiZvuk(6);
-								PlayerPrefs.SetInt("checkMarkZaRuku1",kojaRukajeSleketovana);
+								PlayerPrefs.SetInt("checkMarkZaRuku1",kojaRukaJeSelektovana);
 								PodesioRuku=false;
 								if(ready){
 									ready = false;
@@ -260,19 +260,19 @@ public class IzborRukuEkran1 : MonoBehaviour {
 						//ovde stigne podaci za boju ruke
 						
 							if(rez2=="PrvoDugmme") {	PodesioRuku=false; holderZvuci.PustiZvuk(1);
-								PlayerPrefs.SetInt("boja1R1"+kojaRukajeSleketovana.ToString(),0);
+								PlayerPrefs.SetInt("boja1R1"+kojaRukaJeSelektovana.ToString(),0);
 								if(!ready){ ready = true; ZelenoReady.SetActive(true); SivoReady.SetActive(false); IgracGoreSpreman=false;}
 							}
 							if(rez2=="DrugoDugmme") 	{ PodesioRuku=false; holderZvuci.PustiZvuk(1);	
-								PlayerPrefs.SetInt("boja1R1"+kojaRukajeSleketovana.ToString(),1);
+								PlayerPrefs.SetInt("boja1R1"+kojaRukaJeSelektovana.ToString(),1);
 								if(!ready){ ready = true; ZelenoReady.SetActive(true); SivoReady.SetActive(false); IgracGoreSpreman=false;}
 							}
 							if(rez2=="TreceDugmme") 	{ PodesioRuku=false; holderZvuci.PustiZvuk(1);															
-								PlayerPrefs.SetInt("boja1R1"+kojaRukajeSleketovana.ToString(),2);
+								PlayerPrefs.SetInt("boja1R1"+kojaRukaJeSelektovana.ToString(),2);
 								if(!ready){ ready = true; ZelenoReady.SetActive(true); SivoReady.SetActive(false); IgracGoreSpreman=false;}
 							}
 							if(rez2=="CetvrtoDugmme") {	PodesioRuku=false; holderZvuci.PustiZvuk(1);
-								PlayerPrefs.SetInt("boja1R1"+kojaRukajeSleketovana.ToString(),3);
+								PlayerPrefs.SetInt("boja1R1"+kojaRukaJeSelektovana.ToString(),3);
 								if(!ready){ ready = true; ZelenoReady.SetActive(true); SivoReady.SetActive(false); IgracGoreSpreman=false;}
 							}
 						
@@ -302,7 +302,7 @@ public class IzborRukuEkran1 : MonoBehaviour {
 					PodesiRuku();
 					PodesiChekMarkRuke("podesi");
 
-					if(IgracGoreSpreman) SpremanIgracDole();
+					if(IgracGoreSpreman) SpremanIgracGore();
 				}
 			}
 			}
@@ -317,19 +317,19 @@ public class IzborRukuEkran1 : MonoBehaviour {
         int kojaRuka = vrednost % brojRuka;
         // previjamo sam ostatak ce hvatati tacan broj od 0 do broja beskonacno u oba smera to mi treba
         if(kojaRuka<0) kojaRuka +=brojRuka; //radice i sa negativnim brojevima
-        kojaRukajeSleketovana=kojaRuka;  //  njoj definitivno odgovori sta je trenutno izabran uvec
+        kojaRukaJeSelektovana=kojaRuka;  //  njoj definitivno odgovori sta je trenutno izabran uvec
 		ProveriJelImaBoje(kojaRuka);
 	}
 	
 	void ProveriJelImaBoje(int arg)
 	{
 		// The saved variant must be a valid child index and chekMarkMali index.
-		int secInt = PlayerPrefs.GetInt("boja1R1"+kojaRukajeSleketovana.ToString());
+		int secInt = PlayerPrefs.GetInt("boja1R1"+kojaRukaJeSelektovana.ToString());
 	
 		if(transform.GetChild(1).GetChild(0).GetChild(arg).childCount>1)
 		{
 			// Hand index 7 uses the smiley palette, mirroring the lower side.
-			if(kojaRukajeSleketovana == 7)//sedam je ruka sa smajlijima
+			if(kojaRukaJeSelektovana == 7)//sedam je ruka sa smajlijima
 			{
 				BojeObicne.SetActive(false);
 				BojeSmajli.SetActive(true);
@@ -366,15 +366,15 @@ public class IzborRukuEkran1 : MonoBehaviour {
 	
 	void PodesiChekMarkRuke(string arg){
 		int trenutnaIzabranaRuka = PlayerPrefs.GetInt("checkMarkZaRuku1");
-		if(kojaRukajeSleketovana == trenutnaIzabranaRuka)  ChekBoxRuka.SetActive(true); 
+		if(kojaRukaJeSelektovana == trenutnaIzabranaRuka)  ChekBoxRuka.SetActive(true); 
 		else ChekBoxRuka.SetActive(false);
 	}
 	//koja ruka sad konacno u stilu data
-	void SpremanIgracDole()
+	void SpremanIgracGore()
 	{
-		int secInt = PlayerPrefs.GetInt("boja1R1"+kojaRukajeSleketovana.ToString());
+		int secInt = PlayerPrefs.GetInt("boja1R1"+kojaRukaJeSelektovana.ToString());
 	//kad je spreman iz slidera se pokupi boja i ruka
-		KonacnaRukaGore = kojaRukajeSleketovana;
+		KonacnaRukaGore = kojaRukaJeSelektovana;
 		KonacnaVarijantaGore = secInt;
 		transform.parent.GetComponent<kontrolerEkrana>().PokreniIgru();
 

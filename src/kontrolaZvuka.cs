@@ -29,7 +29,7 @@ public class kontrolaZvuka : MonoBehaviour
         Zvuci[zvuk].Stop();
     }
 
-    public void PuzirajLoop(int zvuk)
+    public void PauzirajLoop(int zvuk)
     {
 
 

@@ -13,7 +13,7 @@ public class kontrolerEkrana : MonoBehaviour {
 	/// When set before this scene loads, start opens screen 4 instead of the menu, and the flag is
 	/// reset so it applies once.
 	/// </summary>
-	public static bool Resteratovano = false; 
+	public static bool Restartovano = false; 
 	/// <summary>
 	/// Static flags are shared by all screens and live across scene loads.
 	/// </summary>
@@ -23,9 +23,9 @@ public class kontrolerEkrana : MonoBehaviour {
 	//Mainthreaded funkcije
 	void Start () {
 	
-		if(Resteratovano)
+		if(Restartovano)
 		{
-			Resteratovano = false;
+			Restartovano = false;
 
 			UpaliEkran(4);
 		}

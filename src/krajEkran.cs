@@ -250,7 +250,7 @@ public class krajEkran : MonoBehaviour {
 					kom.Reklame("gameover");
 					// Set only on rematch, before the reload, so the next load of scene 1 can tell
 					// a rematch from a quit.
-					kontrolerEkrana.Resteratovano=true;
+					kontrolerEkrana.Restartovano=true;
 					holderZvuci.ZaustaviZvuk(10);
 					Application.LoadLevel(1);
 				}
@@ -264,7 +264,7 @@ public class krajEkran : MonoBehaviour {
 				else if(arg=="RematchDugme1")
 				{
 					kom.Reklame("gameover");
-					kontrolerEkrana.Resteratovano=true;
+					kontrolerEkrana.Restartovano=true;
 					holderZvuci.ZaustaviZvuk(10);
 					Application.LoadLevel(1);
 				}

@@ -36,7 +36,7 @@ public class pauseEkran : MonoBehaviour {
 		yield return new WaitForSeconds(0.1f);
 		if(holderZvuci!=null)
 		{
-			holderZvuci.PuzirajLoop(2);
+			holderZvuci.PauzirajLoop(2);
 		}
 	}
 
@@ -158,7 +158,7 @@ public class pauseEkran : MonoBehaviour {
 				else if(arg=="RestartDugme")
 				{
 					// Flag set before reload, as on the end screen.
-					kontrolerEkrana.Resteratovano=true;
+					kontrolerEkrana.Restartovano=true;
 					Application.LoadLevel(1);
 				}
 				else if(arg=="EndDugme")

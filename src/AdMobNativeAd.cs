@@ -188,12 +188,12 @@ public class AdMobNativeAd : MonoBehaviour
 			unifiedNativeAdLoaded = false;
 			try {
 				icon = nativeAd.GetIconTexture ();
-			} catch (Exception ex) {
+			} catch (Exception) {
 				icon = null;
 			}
 			try {
 				textures = nativeAd.GetImageTextures ();
-			} catch (Exception ex) {
+			} catch (Exception) {
 				textures = null;
 			}
 

@@ -170,7 +170,7 @@ public class IzborRukuEkran : MonoBehaviour {
 					// land on the same collider name, so sliding off a button cancels it.
 					if(Input.touches[i].phase == TouchPhase.Began){
 						
-						pritiso = hit.collider.name.ToString();
+						pritiso = hit.collider.name;
 						if(pritiso!=string.Empty)
 						{	
 							PlayerPrefs.SetString("klik","sads");
@@ -230,7 +230,7 @@ public class IzborRukuEkran : MonoBehaviour {
 							}
 							holderZvuci.PustiZvuk(1);
 						}
-						string rez2 = pogodak ? hit.collider.name.ToString() : string.Empty;
+						string rez2 = pogodak ? hit.collider.name : string.Empty;
 						Debug.Log("Ended touch: "+rezPrstDole+" : "+rez2);
 						Debug.Log("Ended touch blokada strelica: "+blokadaStrelica);
 						if(rezPrstDole==rez2){

@@ -153,7 +153,7 @@ public class IzborRukuEkran1 : MonoBehaviour {
 	        	{	//ako hit u ostalom coliderru (u smislu to je dugme)
 					if(Input.touches[i].phase == TouchPhase.Began){
 						
-						pritiso = hit.collider.name.ToString();
+						pritiso = hit.collider.name;
 						if(pritiso!=string.Empty)
 						{	
 							PlayerPrefs.SetString("klik1","sads");
@@ -210,7 +210,7 @@ public class IzborRukuEkran1 : MonoBehaviour {
 							}
 							holderZvuci.PustiZvuk(1);
 						}
-						string rez2 = pogodak ? hit.collider.name.ToString() : string.Empty;
+						string rez2 = pogodak ? hit.collider.name : string.Empty;
 						
 						Debug.Log("Ended touch dr: "+rezPrstDole+" : "+rez2);
 						Debug.Log("Ended touch dr 2: "+blokadaStrelica);

@@ -53,12 +53,12 @@ public  class Komunikacija : MonoBehaviour {
 
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
-        using (AndroidJavaClass crni = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+        using (AndroidJavaClass klasa = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         {
-            using (AndroidJavaObject crni2 = crni.GetStatic<AndroidJavaObject>("currentActivity"))
+            using (AndroidJavaObject activity = klasa.GetStatic<AndroidJavaObject>("currentActivity"))
             {
                 // Tells the host that Unity is running.
-                crni2.Call("UpaljenUnity");
+                activity.Call("UpaljenUnity");
             }
         }
 
@@ -418,11 +418,11 @@ public  class Komunikacija : MonoBehaviour {
 
     public void ProveriInternet()
     {
-        using (AndroidJavaClass chart = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+        using (AndroidJavaClass klasa = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         {
-            using (AndroidJavaObject apli = chart.GetStatic<AndroidJavaObject>("currentActivity"))
+            using (AndroidJavaObject activity = klasa.GetStatic<AndroidJavaObject>("currentActivity"))
             {
-                apli.Call("ProveriNet", new object[] { "sss" });
+                activity.Call("ProveriNet", new object[] { "sss" });
             }
         }
 
@@ -444,11 +444,11 @@ public  class Komunikacija : MonoBehaviour {
 
     public void OtvoriSetings()
     {
-        using (AndroidJavaClass chart = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+        using (AndroidJavaClass klasa = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         {
-            using (AndroidJavaObject apli = chart.GetStatic<AndroidJavaObject>("currentActivity"))
+            using (AndroidJavaObject activity = klasa.GetStatic<AndroidJavaObject>("currentActivity"))
             {
-                apli.Call("OtvoriSettings", new object[] { "sss" });
+                activity.Call("OtvoriSettings", new object[] { "sss" });
             }
         }
     }

@@ -28,8 +28,7 @@ public class PocetniEkran : MonoBehaviour {
 		if(sesija == 4)
 		{
 
-			int sesija1 = sesija + 1;
-			PlayerPrefs.SetInt("sesija", sesija1);
+			PlayerPrefs.SetInt("sesija", sesija + 1);
 			
 			RateEkran.SetActive(true);
 			

@@ -126,10 +126,10 @@ public class native_ad_calculations : MonoBehaviour {
 		else{
 			native_ad_logoImage.gameObject.SetActive(false);
 		}
-		Texture2D to = AdMobNativeAd._instanca.ReturnBigImage();
-		if (to != null) {
-			native_ad_largeImage_source.texture = to;
-			native_ad_largeImage.texture = to;
+		Texture2D slika = AdMobNativeAd._instanca.ReturnBigImage();
+		if (slika != null) {
+			native_ad_largeImage_source.texture = slika;
+			native_ad_largeImage.texture = slika;
 		}
 		Invoke ("setNativeAdBounds", 0.1f);
 	}
@@ -140,7 +140,7 @@ public class native_ad_calculations : MonoBehaviour {
 			// Example: canvas width 1080 and a 1200x628 image give ratio 1.911 and height 565.2,
 			// which is clamped to 500.
 			screenMaxHeight = 500f;
-			float ratio = (float)native_ad_largeImage_source.mainTexture.width / (float)native_ad_largeImage_source.mainTexture.height;
+			float ratio = (float)native_ad_largeImage_source.mainTexture.width / native_ad_largeImage_source.mainTexture.height;
 
 			// calculate height of native ad image for full width
 			float imageHeight = canvasRect.rect.width/ratio;
@@ -166,7 +166,7 @@ public class native_ad_calculations : MonoBehaviour {
 			// Example: a canvas 1920 high caps the image at 768.
 			screenMaxHeight = canvasRect.rect.height * 40f / 100f;
 			Debug.Log ("Screen Max Height: " + screenMaxHeight);
-			float ratio = (float)native_ad_largeImage_source.mainTexture.width / (float)native_ad_largeImage_source.mainTexture.height;
+			float ratio = (float)native_ad_largeImage_source.mainTexture.width / native_ad_largeImage_source.mainTexture.height;
 
 			// calculate height of native ad image for full width
 
@@ -206,9 +206,9 @@ public class native_ad_calculations : MonoBehaviour {
 
 			// The collider leaves out the top 100 units of the image. Example: imageHeight 500
 			// gives size y 400 and center y -300.
-			float promenljiva = imageHeight - 100;
-			float BoxColY = promenljiva / 2f + 100f;
-			native_ad_largeImage.GetComponent<BoxCollider> ().size = new Vector3 (width, promenljiva, 1);
+			float visinaKolajdera = imageHeight - 100;
+			float BoxColY = visinaKolajdera / 2f + 100f;
+			native_ad_largeImage.GetComponent<BoxCollider> ().size = new Vector3 (width, visinaKolajdera, 1);
 			native_ad_largeImage.GetComponent<BoxCollider> ().center = new Vector3 (0, -BoxColY, 0);
 		}
 	}
